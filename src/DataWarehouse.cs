@@ -18,10 +18,7 @@ public class DataWarehouse
 	/// </summary>
 	public static List<T> Load<T>(string _path) where T : ExclusiveDataItem
 	{
-		iResource resSvc = new iResource();
-		iCDN cdnSvc = new iCDN();
-
-		List<T> _items = (List<T>)cdnSvc.GetObject(_path, typeof(List<T>));
+		List<T> _items = (List<T>)new iCDN().GetObject(_path, typeof(List<T>));
 		foreach (T _item in _items)
 		{
 			_item.InitData();

@@ -167,7 +167,7 @@ public class IAPSlotTests
 		RGGameOfWhalesManager.RefreshOfferItemEvent = null;
 		RGGameOfWhalesManager.IsGameOfWhalesEnable = true;
 		RGGameOfWhalesManager.iRunningOfferCnt = 1;
-		RunTimedOffer(Medium, 3600.5);
+		RunTimedOffer(Medium, 3600.9);
 		SmartIAPSlot _slot = PaidSlot(IAPDataType.PACK_MEDIUM, Medium);
 		SmartIAPSlot _same = PaidSlot(IAPDataType.PACK_MEDIUM, Medium);
 		SmartIAPSlot _other = PaidSlot(IAPDataType.PACK_LARGE, "com.game.gold_large");
