@@ -31,9 +31,13 @@ public class FullScreenController : StoreUIController {
 
 	public override void OnDisable()
 	{
-		// Restores both altitude images so the next open starts with both shown.
+		// Restores both altitude images and the threat labels so the next open starts from the
+		// unmaxed view.
 		m_haImage.SetActive (true);
 		m_laImage.SetActive (true);
+		m_totalThreatRating.gameObject.SetActive (true);
+		m_maxThreatlabel.SetActive (true);
+		m_maxedThreatlabel.SetActive (false);
 		base.OnDisable();
 	}
 

@@ -52,9 +52,9 @@ public class OfferManager
             // key.
             if (m_OTOConditionList[i].m_missionKey == a_key && !DataSaveUtility.Instance.GetBool(a_key+"OTO",false))
             {
-                // Entries whose pack is already owned and cannot be rebought are skipped without
-                // setting the flag, so they are checked again on a later call.
-                if (SingletonManager<GlobalManager>.Get.m_playerProfile.PacksBought.Contains(m_packsDataList[i].Key)&&!m_packsDataList[i].CanBeRebought)
+                // Entries with no pack data, or whose pack is already owned and cannot be rebought,
+                // are skipped without setting the flag, so they are checked again on a later call.
+                if (null == m_packsDataList[i] || SingletonManager<GlobalManager>.Get.m_playerProfile.PacksBought.Contains(m_packsDataList[i].Key)&&!m_packsDataList[i].CanBeRebought)
                 {
                     continue;
                 }
@@ -175,15 +175,15 @@ public class OfferManager
         {
             RemovedPurchasedPackFromFeatureList();
             // The integer Range excludes its upper bound, so the roll is 0 to 99 and is compared
-            // against a running sum of the weights. With weights 55 and 45 a roll up to 55 picks
-            // the first pack. If the weights add up to less than the roll, no pack matches and
+            // against a running sum of the weights. With weights 55 and 45 a roll below 55 picks
+            // the first pack. If the weights add up to no more than the roll, no pack matches and
             // null is returned.
             var randomValue = UnityEngine.Random.Range(0, 100);
             float totalSum = 0;
             for (int i = 0; i < _featuredOfferPackList.Count; i++)
             {
                 totalSum += _featuredOfferPackList[i].m_Probability;
-                if (randomValue <= totalSum)
+                if (randomValue < totalSum)
                 {
                     m_currentPack = SingletonManager<GlobalManager>.Get.m_dataWarehouse.PacksDataManager.GetPackForKey(_featuredOfferPackList[i].m_PackKey);
                     m_currDiscount = _featuredOfferPackList[i].m_DiscountPercent;

@@ -56,6 +56,7 @@ public class SmartIAPSlot : MonoBehaviour
 	{
 		if(RGGameOfWhalesManager.IsGameOfWhalesEnable)
 			RGGameOfWhalesManager.RefreshOfferItemEvent-= RefreshSlot;
+		IronSourceEvents.onOfferwallAdCreditedEvent -= OnOfferwallRequestResult;
 	}
 
 	/// <summary>

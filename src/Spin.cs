@@ -19,8 +19,9 @@ public class Spin : MonoBehaviour
 	{
 		if (Input.touchCount > 0) {
 			// Touch position has its origin at the bottom-left, while GUI rects measure from the
-			// top-left.
+			// top-left, so y is flipped.
 			pos = Input.GetTouch (0).position;
+			pos.y = Screen.height - pos.y;
 		}
 		this.GetComponent<Transform> ().Rotate (Time.deltaTime * 60, Time.deltaTime * 60, Time.deltaTime * 60);
 	}

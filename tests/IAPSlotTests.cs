@@ -158,6 +158,9 @@ public class IAPSlotTests
 		_log = World.Output(() => IronSourceEvents.onOfferwallAdCreditedEvent(new Dictionary<string, object> { { "credits", 7 }, { "totalCredits", 9 } }));
 		Assert.Contains("offer wall reward released: 7 PREMIUM", _log);
 		Assert.True(_slot.m_claimedObject.activeSelf);
+
+		UnityEngine.Object.Destroy(_slot.gameObject);
+		Assert.Null(IronSourceEvents.onOfferwallAdCreditedEvent);
 	}
 
 	[Fact]

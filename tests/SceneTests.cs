@@ -54,7 +54,7 @@ public class SceneTests
 		Input.touches = new[] { new Touch { position = new Vector2(300, 40) } };
 		PlayerLoop.Frame();
 		Input.touches = new Touch[0];
-		Assert.Equal(new Rect(300, 40, 100, 100), GUI.drawn.Single().rect);
+		Assert.Equal(new Rect(300, 680, 100, 100), GUI.drawn.Single().rect);
 
 		_spin.t = null;
 		PlayerLoop.Frame();

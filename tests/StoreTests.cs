@@ -80,6 +80,13 @@ public class StoreTests
 		Assert.False(_screen.m_totalThreatRating.gameObject.activeSelf);
 		Assert.False(_screen.m_maxThreatlabel.activeSelf);
 		Assert.True(_screen.m_maxedThreatlabel.activeSelf);
+
+		_upgrades[eUprgradableProps.Reload] = 4;
+		_screen.gameObject.SetActive(false);
+		_screen.gameObject.SetActive(true);
+		Assert.True(_screen.m_totalThreatRating.gameObject.activeSelf);
+		Assert.True(_screen.m_maxThreatlabel.activeSelf);
+		Assert.False(_screen.m_maxedThreatlabel.activeSelf);
 	}
 
 	[Fact]
