@@ -28,7 +28,6 @@ public class OfferManager
     
     public void PopulateOTOList()
     {
-        iResource res = new iResource();
         iCDN cdnObject = new iCDN();
         
         m_OTOConditionList=(List<OneTimeOfrMetaInfo>) cdnObject.GetObject("OneTimeOfferMeta/OTOMetaInfo.txt",typeof(List<OneTimeOfrMetaInfo>));

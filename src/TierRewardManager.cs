@@ -22,7 +22,6 @@ public class TierRewardManager
 
   private void PopulateOTOList()
   {
-    iResource resSvc = new iResource();
     iCDN cdnSvc = new iCDN();
 
 	  // Replaces the empty list from the constructor, and the result may be null.

@@ -5,10 +5,6 @@ using System.IO;
 using System.Xml.Serialization;
 using RGPlugins;
 
-public class iResource
-{
-}
-
 public class iCDN
 {
 	/// <summary>
