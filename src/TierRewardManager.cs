@@ -17,10 +17,10 @@ public class TierRewardManager
  
   public void Initialise()
   {
-    PopulateOTOList();
+    PopulateTierRewardList();
   }
 
-  private void PopulateOTOList()
+  private void PopulateTierRewardList()
   {
     iCDN cdnSvc = new iCDN();
 
