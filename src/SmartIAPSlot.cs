@@ -133,7 +133,7 @@ public class SmartIAPSlot : MonoBehaviour
 
 			if(StoreItem != null)
 			{
-				bool isOfferItemVisible = StoreItem.m_offerQty > 0 ? true : false;
+				bool isOfferItemVisible = StoreItem.m_offerQty > 0;
 				bool isGOWOfferItemVisible = StoreItem.m_IsGOWOfferItemVisible;
 				m_offerObject.SetActive(isOfferItemVisible || isGOWOfferItemVisible);
 

@@ -17,7 +17,7 @@ namespace UnityEngine.iOS
 
 		static public bool isBroadcasting
 		{
-			get { bool isRecording = false; return isRecording; }
+			get { return false; }
 		}
 
 		public static bool broadcastingAvailable
