@@ -64,7 +64,7 @@ public class FullScreenController : StoreUIController {
 				// Owned weapons show power including their current loadout upgrades; others show
 				// base power.
 				_threatRating = SingletonManager<GlobalManager>.Get.m_dataWarehouse.WeaponDataManager.GetWeaponWithUpgrade (_key, SingletonManager<GlobalManager>.Get.m_playerProfile.GetWeaponLoadoutForKey (m_selectedWeapon.Key).WeaponUpgrades.AllUpgrades).ThreatRating;
-				if(_level == 5)
+				if(_level == WeaponData.MaxUpgradeLevel)
 				{
 					m_totalThreatRating.gameObject.SetActive (false);
 					m_maxThreatlabel.SetActive (false);
